@@ -1,4 +1,3 @@
-using LorroMex.ResourceLists;
 using UnityEngine;
 
 namespace LorroMex.PlatformHelper

@@ -87,8 +87,8 @@ namespace LorroMex.PlatformHelper
 
       // The chain stops at the first missing element. Only that element is logged, and the fields
       // after it stay null.
-      if (!Check(autoMaskWindow = QuavaDorObject.FindInChildren(root, WindowId), WindowId) ||
-          !Check(table = QuavaDorObject.FindInChildren(autoMaskWindow, TableId), TableId) ||
+      if (!Check(autoMaskWindow = FmGameObject.FindInChildren(root, WindowId), WindowId) ||
+          !Check(table = FmGameObject.FindInChildren(autoMaskWindow, TableId), TableId) ||
           !Check(labelTitle = FmFindComponent.FindInChildren<UILabel>(autoMaskWindow, TitleId), TitleId) ||
           !Check(labelButtonRight = FmFindComponent.FindInChildren<UILabel>(autoMaskWindow, ButtonTextId), ButtonTextId) ||
           !Check(buttonRight = FmFindComponent.FindInChildren<UIButton>(autoMaskWindow, ButtonId), ButtonId))

@@ -30,7 +30,7 @@ namespace LorroMex.PlatformHelper
       // tween holds the window at yPos vertically.
       if (yPos != 0)
       {
-        var window = QuavaDorObject.FindInChildren(root, "Window");
+        var window = FmGameObject.FindInChildren(root, "Window");
         if (window == null)
         {
           HelperNET.FmDebug.LogMethod(true, "GameObject 'Window' nicht gefunden");

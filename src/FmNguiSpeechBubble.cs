@@ -1,7 +1,6 @@
 using System;
 using LorroMex.GameHelper;
 using LorroMex.Helper;
-using LorroMex.Helper.Extensions;
 using LorroMex.PlatformHelper.Tweening;
 using LorroMex.Sound;
 using UnityEngine;

@@ -1,0 +1,11 @@
+namespace LorroMex.GameHelper
+{
+    public enum EFmFeedbackType
+    {
+        BadResult,
+        BestResult,
+        Encourage,
+        PersonalBestResult,
+        RelativeSuccess
+    }
+}

@@ -1,0 +1,7 @@
+namespace LorroMex.GameHelper
+{
+    public class FmLevelParameter
+    {
+        public float LevelPercent { get; set; }
+    }
+}

@@ -1,0 +1,4 @@
+namespace LorroMex.Helper
+{
+    public delegate void Callback();
+}

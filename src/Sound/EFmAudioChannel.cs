@@ -1,0 +1,8 @@
+namespace LorroMex.Sound
+{
+    public enum EFmAudioChannel
+    {
+        MiscGame,
+        HUD
+    }
+}
