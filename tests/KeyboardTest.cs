@@ -26,13 +26,6 @@ public class KeyboardTest
         return keyboard;
     }
 
-    /// <summary>Taps the first key showing that text; it polls the mouse in the next frame.</summary>
-    private static void Type(string shown)
-    {
-        StandIn.Tap(Object.FindObjectsOfType<FmNguiKeyboardButton>().First(k => k.TextToShow == shown).gameObject);
-        StandIn.Frame();
-    }
-
     private static List<Vector3> Cells(UITable table) =>
         Enumerable.Range(0, table.transform.childCount).Select(i => table.transform.GetChild(i).localPosition).ToList();
 
@@ -47,13 +40,13 @@ public class KeyboardTest
         keyboard.FinishedCallback = text => log.Add("ready " + text);
         StandIn.Frame();
 
-        Type("Entf");
+        Scene.Type("Entf");
         keyboard.SetChars("HALOXYZ".ToList());
         foreach (var c in "HALLO")
-            Type(c.ToString());
-        Type("-");
-        Type("");
-        Type("Fertig");
+            Scene.Type(c.ToString());
+        Scene.Type("-");
+        Scene.Type("");
+        Scene.Type("Fertig");
 
         Assert.Equal(new[] { "changed ", "changed H", "changed Ha", "changed Hal", "changed Hall", "changed Hallo",
             "changed Hallo-", "7 Hallo-", "ready Hallo-" }, log);
@@ -88,7 +81,7 @@ public class KeyboardTest
         StandIn.Frame();
 
         foreach (var c in "ABCD")
-            Type(c.ToString());
+            Scene.Type(c.ToString());
 
         Assert.Equal("abc", keyboard.EditString);
     }
@@ -105,7 +98,7 @@ public class KeyboardTest
         StandIn.Frame();
 
         foreach (var key in new[] { "4", "2", "Entf", "7", "Fertig" })
-            Type(key);
+            Scene.Type(key);
 
         Assert.Equal("47", result);
     }

@@ -1,3 +1,5 @@
+using System.Linq;
+using LorroMex.PlatformHelper;
 using UnityEngine;
 
 /// <summary>The game's part of a scene: a UIRoot with a camera that NGUI events go through.</summary>
@@ -20,5 +22,12 @@ static class Scene
         var child = new GameObject(name);
         child.transform.SetParent(parent.transform, false);
         return child;
+    }
+
+    /// <summary>Taps the first key showing that text; the key polls the mouse in the next frame.</summary>
+    public static void Type(string shown)
+    {
+        StandIn.Tap(Object.FindObjectsOfType<FmNguiKeyboardButton>().First(k => k.TextToShow == shown).gameObject);
+        StandIn.Frame();
     }
 }

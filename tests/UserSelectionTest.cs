@@ -21,12 +21,6 @@ public class UserSelectionTest
         return popup;
     }
 
-    private static void Type(string shown)
-    {
-        StandIn.Tap(Object.FindObjectsOfType<FmNguiKeyboardButton>().First(k => k.TextToShow == shown).gameObject);
-        StandIn.Frame();
-    }
-
     [Fact]
     public void ChoosesUsersAndAddsOneThroughTheDialog()
     {
@@ -42,12 +36,12 @@ public class UserSelectionTest
         popup.value = popup.items.Last();
         StandIn.Frame();
         Assert.Equal("Hubert", popup.value);
-        Type("Fertig");
+        Scene.Type("Fertig");
         Assert.NotNull(GameObject.Find("UserInputComplete"));
 
         foreach (var c in "WENDELIN")
-            Type(c.ToString());
-        Type("Fertig");
+            Scene.Type(c.ToString());
+        Scene.Type("Fertig");
 
         Assert.Null(GameObject.Find("UserInputComplete"));
         Assert.Equal("Wendelin", FmGlobalUsers.CurrentUser.Name);
