@@ -85,8 +85,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None,
-        Escape,
-        Return
+        Escape
     }
 
     /// <summary>Fed by StandIn.ReleaseKey and StandIn.Tap; each holds for one frame.</summary>
