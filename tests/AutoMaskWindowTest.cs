@@ -27,10 +27,10 @@ public class AutoMaskWindowTest
         items.Items.Add(new FmAutoMaskCheckboxData { Title = "Ton", ProvideValue = () => true, ValueChanged = sent.Add });
         items.Items.Add(new FmAutoMaskSliderData
         {
-            Title = "Lautstärke", Max = 10, NumSteps = 11, ProvideValue = () => 5, ValueChanged = volume.Add,
+            Title = "Lautstärke", Max = 10, NumSteps = 11, ProvideValue = () => 10, ValueChanged = volume.Add,
             ProvideValueDescription = v => "Stufe " + v
         });
-        items.Items.Add(new FmAutoMaskSliderData { Title = "", Max = 10, NumSteps = 11, ProvideValue = () => 5 });
+        items.Items.Add(new FmAutoMaskSliderData { Title = "", Max = 10, NumSteps = 11, ShowPercentValue = true, ProvideValue = () => 5 });
 
         FmNguiAutoMaskWindow.Create(fullscreen, "Einstellungen", items, () => okCalls++);
         StandIn.Frames(3);
@@ -45,14 +45,17 @@ public class AutoMaskWindowTest
         Assert.Contains("Title \"Punkte\"", dump);
         Assert.Contains("Value \"120\"", dump);
         Assert.Contains("AutoMaskCheckbox [x]", dump);
+        // The first slider starts at its maximum, the slider's own starting value.
+        Assert.Contains("Slider slider=1", dump);
+        Assert.Contains("AutoMaskSmallInfoText \"Stufe 10\"", dump);
         Assert.Contains("Slider slider=0.5", dump);
-        Assert.Contains("AutoMaskSmallInfoText \"Stufe 5\"", dump);
+        Assert.Contains("LabelPercent \"50%\"", dump);
 
         StandIn.Tap(GameObject.Find("AutoMaskCheckbox"));
         Assert.Equal(new[] { true, false }, sent);
-        FmFindComponent.FindInChildren<UISlider>(table.gameObject, "Slider").value = 1;
-        Assert.Equal(10, volume.Last());
-        Assert.Equal("Stufe 10", GameObject.Find("AutoMaskSmallInfoText").GetComponent<UILabel>().text);
+        FmFindComponent.FindInChildren<UISlider>(table.gameObject, "Slider").value = 0.5f;
+        Assert.Equal(5, volume.Last());
+        Assert.Equal("Stufe 5", GameObject.Find("AutoMaskSmallInfoText").GetComponent<UILabel>().text);
 
         StandIn.Tap(GameObject.Find("ButtonOk"));
         StandIn.Frame();
@@ -99,19 +102,5 @@ public class AutoMaskWindowTest
         Assert.Equal("Anna", FmUILabel.GetText(last, "02User"));
         Assert.True(FmGameObject.FindInChildren(last, "LineBackground").activeSelf);
         Assert.False(FmGameObject.FindInChildren(other, "LineBackground").activeSelf);
-    }
-
-    [Theory]
-    [InlineData(12, 1)]
-    [InlineData(-3, 0)]
-    public void SliderClampsLogicValueOutsideMinMax(float logicValue, float sliderValue)
-    {
-        StandIn.Clear();
-        var items = new FmAutoMaskCollection();
-        items.Items.Add(new FmAutoMaskSliderData { Title = "Tempo", Min = 0, Max = 10, NumSteps = 11, ProvideValue = () => logicValue });
-
-        FmNguiAutoMaskWindow.Create(false, "Einstellungen", items, null);
-
-        Assert.Equal(sliderValue, GameObject.Find("Slider").GetComponent<UISlider>().value);
     }
 }

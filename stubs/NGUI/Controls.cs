@@ -1,6 +1,6 @@
-// Stand-in for the NGUI plug-in: event delegates, buttons, toggles, sliders, popup lists, event
-// listeners and tables, with the members this project calls. StandIn.Tap sends them OnPress and
-// OnClick as NGUI's UICamera would. Not NGUI's code; see README.md.
+// Stand-in for the NGUI plug-in: event delegates, buttons, toggles, progress bars and sliders,
+// popup lists, event listeners and tables, with the members this project calls. StandIn.Tap sends
+// them OnPress and OnClick as NGUI's UICamera would. Not NGUI's code; see README.md.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -105,28 +105,30 @@ public class UIToggle : MonoBehaviour
 
 /// <summary>
 /// value runs from 0 to 1, snapped to numberOfSteps; the foreground widget shows that share of the
-/// slider's own widget.
+/// bar's own widget. onChange runs on each change and once in Start, with current set to this bar.
 /// </summary>
-public class UISlider : MonoBehaviour
+public class UIProgressBar : MonoBehaviour
 {
+    public static UIProgressBar current;
+
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public UIWidget foregroundWidget;
     public int numberOfSteps;
-    private float current = 1;
+    private float position = 1;
 
     public float value
     {
-        get { return current; }
+        get { return position; }
         set
         {
             var v = Mathf.Clamp01(value);
             if (numberOfSteps > 1)
                 v = Mathf.RoundToInt(v * (numberOfSteps - 1)) / (float)(numberOfSteps - 1);
-            if (v == current)
+            if (v == position)
                 return;
-            current = v;
+            position = v;
             ForceUpdate();
-            EventDelegate.Execute(onChange);
+            Changed();
         }
     }
 
@@ -134,8 +136,22 @@ public class UISlider : MonoBehaviour
     {
         var track = GetComponent<UIWidget>();
         if (foregroundWidget != null && track != null)
-            foregroundWidget.width = Mathf.RoundToInt(track.width * current);
+            foregroundWidget.width = Mathf.RoundToInt(track.width * position);
     }
+
+    private void Start() => Changed();
+
+    private void Changed()
+    {
+        var outer = current;
+        current = this;
+        EventDelegate.Execute(onChange);
+        current = outer;
+    }
+}
+
+public class UISlider : UIProgressBar
+{
 }
 
 public class UIPopupList : MonoBehaviour

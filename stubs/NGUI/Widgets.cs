@@ -74,6 +74,13 @@ public class UIWidget : UIRect
 public class UILabel : UIWidget
 {
     public string text { get; set; } = string.Empty;
+
+    /// <summary>Shows the value of the progress bar or slider that is firing as a whole percent.</summary>
+    public void SetCurrentPercent()
+    {
+        if (UIProgressBar.current != null)
+            text = Mathf.RoundToInt(UIProgressBar.current.value * 100) + "%";
+    }
 }
 
 public class UISprite : UIWidget

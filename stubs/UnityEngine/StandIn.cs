@@ -297,8 +297,11 @@ namespace UnityEngine
                 var list = (List<EventDelegate>)(field?.GetValue(component) ?? property.GetValue(component));
                 foreach (var binding in value.Split(';'))
                 {
-                    var parts = binding.Split('.');
-                    list.Add(new EventDelegate((MonoBehaviour)component.gameObject.GetComponent(FindType(parts[0])), parts[1]));
+                    // "Object/Component.Method" names another object of the same prefab.
+                    var slash = binding.LastIndexOf('/');
+                    var target = slash < 0 ? component.gameObject : (GameObject)Parse(typeof(GameObject), binding.Substring(0, slash), root);
+                    var parts = binding.Substring(slash + 1).Split('.');
+                    list.Add(new EventDelegate((MonoBehaviour)target.GetComponent(FindType(parts[0])), parts[1]));
                 }
                 return;
             }
