@@ -9,19 +9,13 @@ public class KeyboardTest
     private static readonly FmNguiKeyboardButtonDef Delete = new FmNguiKeyboardButtonDef { TextToShow = "Entf" };
     private static readonly FmNguiKeyboardButtonDef Ready = new FmNguiKeyboardButtonDef { TextToShow = "Enter" };
 
-    private static T Place<T>(out UILabel label, out UITable table) where T : MonoBehaviour
-    {
-        var keyboard = Scene.Child(Scene.NewUiCamera(), "Keyboard");
-        label = Scene.Child(keyboard, "Input").AddComponent<UILabel>();
-        table = Scene.Child(keyboard, "Keys").AddComponent<UITable>();
-        return keyboard.AddComponent<T>();
-    }
+    /// <summary>The keyboard's own prefab, placed as a game places it: under its UI camera.</summary>
+    private static T Place<T>(string prefab) where T : MonoBehaviour =>
+        FmLoadPrefab.LoadPrefabWithScript<T>(Scene.NewUiCamera(), prefab).Script;
 
     private static FmNguiKeyboard Letters(params FmNguiKeyboardButtonDef[] extra)
     {
-        var keyboard = Place<FmNguiKeyboard>(out var label, out var table);
-        keyboard.TargetLabel = label;
-        keyboard.ButtonContainer = table;
+        var keyboard = Place<FmNguiKeyboard>("CharKeyboard");
         keyboard.AdditionalKeys = extra;
         return keyboard;
     }
@@ -89,10 +83,7 @@ public class KeyboardTest
     [Fact]
     public void NumericKeysTypeDeleteAndReportOnReady()
     {
-        var keyboard = Place<FmNguiNumericKeyboard>(out var label, out var table);
-        keyboard.TargetLabel = label;
-        keyboard.ButtonContainer = table;
-        table.columns = 3;
+        var keyboard = Place<FmNguiNumericKeyboard>("NumericKeyboard");
         string result = null;
         keyboard.FinishedCallback = text => result = text;
         StandIn.Frame();
