@@ -1,14 +1,58 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using LorroMex.Helper;
 using LorroMex.PlatformHelper;
+using LorroMex.Web.Mail;
 using UnityEngine;
 using Xunit;
 
-public class LogfileViewTest
+/// <summary>
+/// The SMTP server that the log is mailed through: Debian's python3-aiosmtpd on the host and port
+/// that WebSettings names, storing mails in a fresh maildir, stopped when the test class is done.
+/// </summary>
+public sealed class LocalSmtpServer : IDisposable
 {
+    public readonly string Maildir = Path.Combine(Path.GetTempPath(), "platformhelper-mail-" + Guid.NewGuid());
+    private readonly Process server;
+
+    public LocalSmtpServer()
+    {
+        server = Process.Start("/usr/bin/python3", $"-m aiosmtpd -n -l {MobErrCred.gr()} -c aiosmtpd.handlers.Mailbox {Maildir}");
+        var hostPort = MobErrCred.gr().Split(':');
+        for (int i = 0; i < 50 && !server.HasExited; i++)
+        {
+            try
+            {
+                using (new TcpClient(hostPort[0], int.Parse(hostPort[1])))
+                    return;
+            }
+            catch (SocketException)
+            {
+                Thread.Sleep(200);
+            }
+        }
+    }
+
+    public void Dispose()
+    {
+        server.Kill();
+        server.WaitForExit();
+        if (Directory.Exists(Maildir))
+            Directory.Delete(Maildir, true);
+    }
+}
+
+public class LogfileViewTest : IClassFixture<LocalSmtpServer>
+{
+    private readonly LocalSmtpServer smtp;
+
+    public LogfileViewTest(LocalSmtpServer smtp) => this.smtp = smtp;
+
     private static string NewLog(string text)
     {
         StandIn.Clear();
@@ -29,7 +73,7 @@ public class LogfileViewTest
     {
         var line = "Fehler " + Guid.NewGuid();
         NewLog(line);
-        var inbox = Path.Combine(Environment.GetEnvironmentVariable("PLATFORMHELPER_MAILDIR") ?? "/tmp/platformhelper-mail", "new");
+        var inbox = Path.Combine(smtp.Maildir, "new");
         Func<string[]> mails = () => Directory.Exists(inbox) ? Directory.GetFiles(inbox) : new string[0];
         var before = mails();
 
