@@ -22,8 +22,9 @@ public sealed class LocalSmtpServer : IDisposable
 
     public LocalSmtpServer()
     {
-        server = Process.Start("/usr/bin/python3", $"-m aiosmtpd -n -l {MobErrCred.gr()} -c aiosmtpd.handlers.Mailbox {Maildir}");
-        var hostPort = MobErrCred.gr().Split(':');
+        var address = MobErrCred.gr();
+        server = Process.Start("/usr/bin/python3", $"-m aiosmtpd -n -l {address} -c aiosmtpd.handlers.Mailbox {Maildir}");
+        var hostPort = address.Split(':');
         for (int i = 0; i < 50 && !server.HasExited; i++)
         {
             try
