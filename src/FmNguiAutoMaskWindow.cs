@@ -77,22 +77,26 @@ namespace LorroMex.PlatformHelper
       else
         resourceId = ResourceIdPopup;
 
-      root = (GameObject)Object.Instantiate(
-        Resources.Load(resourceId),
+      var prefab = Resources.Load(resourceId);
+      root = prefab == null ? null : (GameObject)Object.Instantiate(
+        prefab,
         Vector3.zero,
         Quaternion.identity);
 
       if (!Check(root, resourceId))
         return false;
 
-      // The chain stops at the first missing element. Only that element is logged, and the fields
-      // after it stay null.
+      // The chain stops at the first missing element. Only that element is logged, and the
+      // half-built window is destroyed.
       if (!Check(autoMaskWindow = FmGameObject.FindInChildren(root, WindowId), WindowId) ||
           !Check(table = FmGameObject.FindInChildren(autoMaskWindow, TableId), TableId) ||
           !Check(labelTitle = FmFindComponent.FindInChildren<UILabel>(autoMaskWindow, TitleId), TitleId) ||
           !Check(labelButtonRight = FmFindComponent.FindInChildren<UILabel>(autoMaskWindow, ButtonTextId), ButtonTextId) ||
           !Check(buttonRight = FmFindComponent.FindInChildren<UIButton>(autoMaskWindow, ButtonId), ButtonId))
+      {
+        Object.DestroyImmediate(root);
         return false;
+      }
 
       labelButtonRight.text = LocCommon.Translated.ButtonOk;
       labelTitle.text = title;

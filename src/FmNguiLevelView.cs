@@ -75,7 +75,7 @@ namespace LorroMex.PlatformHelper
         levelScaleTweener.duration = delay + duration;
       }
 
-      // One start color marks a rise and the other a fall. The color tweener is created once and
+      // One start color marks a rise and the other a fall. The tweeners are created once and
       // restarted for each change.
       if (isGrown)
         levelColorTweener.from = FmUnityColor.Create(109, 167, 72);
@@ -84,6 +84,8 @@ namespace LorroMex.PlatformHelper
 
       levelColorTweener.ResetToBeginning();
       levelColorTweener.PlayForward();
+      levelScaleTweener.ResetToBeginning();
+      levelScaleTweener.PlayForward();
     }
 
     private void Start()

@@ -45,8 +45,9 @@ namespace LorroMex.PlatformHelper
     private static FmNguiShortResult CreateControl(HelperNET.FmAutoMaskCollection itemCollection)
     {
       // This local root hides the static field, which is why the assignment below names the class.
-      var root = (GameObject)Object.Instantiate(
-        Resources.Load("ShortResultBoxComplete"),
+      var prefab = Resources.Load("ShortResultBoxComplete");
+      var root = prefab == null ? null : (GameObject)Object.Instantiate(
+        prefab,
         Vector3.zero,
         Quaternion.identity);
 
@@ -61,6 +62,7 @@ namespace LorroMex.PlatformHelper
       if (script == null)
       {
         Debug.LogError("Kann das 'ShortResultBoxScript' nicht laden!");
+        Object.DestroyImmediate(root);
         return null;
       }
 

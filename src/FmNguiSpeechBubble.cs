@@ -245,10 +245,10 @@ namespace LorroMex.PlatformHelper
             var pointerY = pointerWidget.transform.position.y;
             
             // The distance is cut to whole pixels because widget height is an int.
-            var dinstanceToDest = (int)Vector3.Distance(pointerWidget.transform.position, destination);
+            var dinstanceToDest = (int)Vector3.Distance(pointerWidget.transform.localPosition, destination);
             pointerWidget.height = dinstanceToDest;
             
-            var angle = GetPointerAngle(pointerWidget.transform.position, destination);
+            var angle = GetPointerAngle(pointerWidget.transform.localPosition, destination);
             pointerWidget.transform.rotation = Quaternion.Euler(0, 0, angle);
         }
         

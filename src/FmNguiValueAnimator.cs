@@ -100,6 +100,8 @@ namespace LorroMex.PlatformHelper
             
             colorTweener.ResetToBeginning();
             colorTweener.PlayForward();
+            scaleTweener.ResetToBeginning();
+            scaleTweener.PlayForward();
         }
         
         private void Start ()

@@ -45,7 +45,8 @@ public class SpeechBubbleTest
 
     /// <summary>
     /// A 50 x 50 target 250 pixels above or below the middle: the bubble stands 100 pixels nearer
-    /// the middle, and its arrow points from the bubble's centre to the target.
+    /// the middle, and its arrow points from the bubble's centre to the target, also under a UI
+    /// root that stands away from the world's origin.
     /// </summary>
     [Theory]
     [InlineData(0, 250, 0)]
@@ -57,6 +58,7 @@ public class SpeechBubbleTest
     public void BubbleStandsOffTargetWithArrowTurnedToIt(float x, float y, float angle)
     {
         var camera = Scene.NewUiCamera();
+        camera.transform.parent.position = new Vector3(5, 0);
         var target = Scene.Child(camera, "Ziel");
         target.transform.localPosition = new Vector3(x, y);
         var widget = target.AddComponent<UISprite>();
