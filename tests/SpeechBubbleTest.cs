@@ -44,9 +44,9 @@ public class SpeechBubbleTest
     }
 
     /// <summary>
-    /// A 50 x 50 target 250 pixels above or below the middle: the bubble stands 100 pixels nearer
-    /// the middle, and its arrow points from the bubble's centre to the target, also under a UI
-    /// root that stands away from the world's origin.
+    /// A 50 x 50 target 250 pixels above or below the middle, under a UI root that stands away from
+    /// the world's origin: the bubble stands 100 pixels nearer the middle, and its arrow points
+    /// from the bubble's centre to the target.
     /// </summary>
     [Theory]
     [InlineData(0, 250, 0)]
