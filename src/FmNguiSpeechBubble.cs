@@ -61,7 +61,6 @@ namespace LorroMex.PlatformHelper
                     if(camera.gameObject.activeInHierarchy)
                     {
                         parent = camera.gameObject;
-                        var c = camera.camera;
                         break;
                     }
                 }
@@ -190,7 +189,7 @@ namespace LorroMex.PlatformHelper
         
         private void AdjustBubbleWidgetPosition(UIWidget bubbleWidget, Transform dest)
         {
-            var desctAbsoluteBounds = NGUIMath.CalculateAbsoluteWidgetBounds(dest.transform);
+            var destAbsoluteBounds = NGUIMath.CalculateAbsoluteWidgetBounds(dest.transform);
             var bubbleBounds = FmNguiTools.GetWidgetBounds(bubbleWidget);
             
             var halfWidgetHeight = bubbleBounds.extents.y / 2.0f;
@@ -199,9 +198,9 @@ namespace LorroMex.PlatformHelper
             
             // Targets in the upper half get the bubble below them; targets in the lower half get
             // it above them, clamped to 0.9.
-            if(desctAbsoluteBounds.center.y > 0)
+            if(destAbsoluteBounds.center.y > 0)
             {
-                positionY = desctAbsoluteBounds.min.y - halfWidgetHeight;
+                positionY = destAbsoluteBounds.min.y - halfWidgetHeight;
                 if((positionY - widgetHeight) < (-1.0f + halfWidgetHeight))
                 {
                     positionY = -0.9f + widgetHeight;
@@ -209,7 +208,7 @@ namespace LorroMex.PlatformHelper
             }
             else
             {
-                positionY = desctAbsoluteBounds.max.y + halfWidgetHeight + widgetHeight;
+                positionY = destAbsoluteBounds.max.y + halfWidgetHeight + widgetHeight;
                 if(positionY > 0.9f)
                 {
                     positionY = 0.9f;
@@ -241,12 +240,9 @@ namespace LorroMex.PlatformHelper
         /// </summary>
         private void AdjustPointer(UIWidget pointerWidget, Vector2 destination)
         {
-            var pointerX = pointerWidget.transform.position.x;
-            var pointerY = pointerWidget.transform.position.y;
-            
             // The distance is cut to whole pixels because widget height is an int.
-            var dinstanceToDest = (int)Vector3.Distance(pointerWidget.transform.localPosition, destination);
-            pointerWidget.height = dinstanceToDest;
+            var distanceToDest = (int)Vector3.Distance(pointerWidget.transform.localPosition, destination);
+            pointerWidget.height = distanceToDest;
             
             var angle = GetPointerAngle(pointerWidget.transform.localPosition, destination);
             pointerWidget.transform.rotation = Quaternion.Euler(0, 0, angle);
@@ -289,8 +285,7 @@ namespace LorroMex.PlatformHelper
     
             // Winkel Berechnung
             var angle = Mathf.Atan(Mathf.Abs(deltaX) / Mathf.Abs(deltaY));            //Rad
-            // This constant is 180/π and turns radians into degrees.
-            angle = 57.295779513082320876798154814105f * angle;    //Umrechnung  Rad -> Grad
+            angle = Mathf.Rad2Deg * angle;    //Umrechnung  Rad -> Grad
             
             float angle360;
             if(deltaX < 0 && deltaY < 0)     //3 Quadrant

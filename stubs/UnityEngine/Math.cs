@@ -88,6 +88,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = (float)(180.0 / Math.PI);
+
         public static float Abs(float f) => Math.Abs(f);
         public static float Atan(float f) => (float)Math.Atan(f);
         public static int CeilToInt(float f) => (int)Math.Ceiling(f);
