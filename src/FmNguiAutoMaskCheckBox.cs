@@ -37,7 +37,7 @@ namespace LorroMex.PlatformHelper
         
             // The UIToggle must sit on the script's own object. If it is missing, the next line
             // throws an exception.
-            toggle = base.gameObject.GetComponent<UIToggle>();
+            toggle = gameObject.GetComponent<UIToggle>();
             toggle.onChange.Add(new EventDelegate(
                 delegate() { ValueChanged();}));
                 

@@ -192,10 +192,10 @@ namespace LorroMex.PlatformHelper
         {
             if(!sliderData.ShowPercentValue)
             {
-                var labelWidget = base.GetComponentInChildren<UILabel>();
+                var labelWidget = GetComponentInChildren<UILabel>();
                 if(!labelWidget)
                 {
-                    FmDebug.LogMethod(true, "Die Komponente '{0}' enthält kein UILabel", base.gameObject.name);
+                    FmDebug.LogMethod(true, "Die Komponente '{0}' enthält kein UILabel", gameObject.name);
                     return false;
                 }
                 
@@ -208,7 +208,7 @@ namespace LorroMex.PlatformHelper
                     return false;
                 }
                 
-                widget.rightAnchor.target = base.transform;
+                widget.rightAnchor.target = transform;
                 widget.rightAnchor.Set(1, 0);
             }
             return true;
