@@ -88,7 +88,7 @@ namespace LorroMex.PlatformHelper
                 // For example, a Container 400 wide with XPadding 20 gives rows 360 wide.
                 var widgetWidth = Container.width - (2 * XPadding);
                 if(widgetWidth != widget.width) // only if needed
-                    widget.width = Container.width - (2 * XPadding);
+                    widget.width = widgetWidth;
                 
                 var slider = widget.gameObject.GetComponentInChildren<UISlider>();
                 // Forces the slider to redraw so its thumb follows the new width.

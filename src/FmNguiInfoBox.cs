@@ -25,7 +25,7 @@ namespace LorroMex.PlatformHelper
 
 		public static void ShowInfoBox(string headerText, string infoText)
 		{
-			ShowInfoBox(headerText, infoText, (Callback)null, 0);
+			ShowInfoBox(headerText, infoText, null, 0);
 		}
 
 		public static void ShowInfoBox(string headerText, string infoText, Callback destroyCallback)

@@ -172,7 +172,7 @@ namespace LorroMex.PlatformHelper
 			{
 				buttonCount += AdditionalKeys.Length;
 			}
-			var numRows = Mathf.CeilToInt((float)buttonCount / (float)NumColumns);
+			var numRows = Mathf.CeilToInt((float)buttonCount / NumColumns);
 			var numInvisibles = numRows * NumColumns - buttonCount;
 			if (!CreateEmptyButtons)
 			{

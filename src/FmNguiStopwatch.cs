@@ -50,7 +50,7 @@ namespace LorroMex.PlatformHelper
     private void ShowTime(TimeSpan time)
     {
       if (labelTime != null)
-        labelTime.text = string.Format("{0:f0}", HelperNet.TimeSpanExtensions.ToHourMinuteSecondsString(time));
+        labelTime.text = HelperNet.TimeSpanExtensions.ToHourMinuteSecondsString(time);
     }
   }
 }

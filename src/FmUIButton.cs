@@ -44,8 +44,7 @@ namespace LorroMex.PlatformHelper
 
     public static UIButton GetButton(GameObject parentGameObject, string buttonId)
     {
-      UIButton button = FmFindComponent.FindInChildren<UIButton>(parentGameObject, buttonId);
-      return button;
+      return FmFindComponent.FindInChildren<UIButton>(parentGameObject, buttonId);
     }
   }
 }

@@ -34,8 +34,7 @@ namespace LorroMex.PlatformHelper
       if (label == null)
         return;
 
-      string text = string.Format(format, values);
-      label.text = text;
+      label.text = string.Format(format, values);
     }
 
     /// <summary>
