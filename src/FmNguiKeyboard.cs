@@ -159,8 +159,8 @@ namespace LorroMex.PlatformHelper
 
 		/// <summary>
 		/// Example: 12 character keys plus 3 extra keys with 5 columns gives 3 rows and 0 fillers.
-		/// With 2 extra keys there are 14 buttons, 3 rows and 1 filler, so the extra keys start a
-		/// new row.
+		/// With 2 extra keys there are 14 buttons, 3 rows and 1 filler, which stands before the extra
+		/// keys at the end of the third row.
 		/// </summary>
 		protected void Create()
 		{
